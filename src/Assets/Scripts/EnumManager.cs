@@ -1,0 +1,8 @@
+public enum SkillType
+{
+	FireBall,
+	FireArc,
+	Flame,
+	GroundImpact,
+	DragonGround
+}

@@ -1,0 +1,2 @@
+using UnityEngine;
+    public delegate void Touch_Stage_Del(GameObject touchedGameObj);

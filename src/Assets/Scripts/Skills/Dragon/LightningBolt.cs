@@ -1,0 +1,92 @@
+using UnityEngine;
+using System.Collections;
+
+public class LightningBolt : Skill {
+	public GameObject dragonGround;
+	
+	internal static LightningLevel level;
+	internal static float manaSpend = 50f;
+	internal static float damge = 10f;
+	
+	internal enum LightningLevel {
+		Level1 = 1,
+		Level2,
+		Level3
+	}
+	
+	internal static GameObject giPic;
+	
+	internal LightningBolt (int lev) {
+		type = Skill.SkillType.DragonGround;
+		level = (LightningLevel) lev;
+		delayTime = 30;
+		
+		if ( !isInit ) {
+			manaSpend *= (int) lev;
+			damge *= (int) lev * (int) lev;
+			
+			isInit = true;
+		}
+	}
+	
+	void Start () {
+		ParticleSystem[] part = GetComponentsInChildren <ParticleSystem> ();
+		
+		foreach ( ParticleSystem part1 in part ) {
+			part1.renderer.sortingLayerName = "Bar";
+		}
+		
+		Invoke ("InstanceDragon", 0.25f);
+		StartCoroutine ( "DestroySkill" );
+	}
+	
+	void InstanceDragon () {
+		Instantiate ( dragonGround, transform.position, dragonGround.transform.rotation );
+	}
+	
+	public override System.Collections.IEnumerator DestroySkill()
+	{
+		yield return new WaitForSeconds (timeToDestroy);
+		Destroy (gameObject);
+	}
+	
+	internal override void SetLevelPic () {
+		switch (level) {
+		case LightningLevel.Level1:
+			giPic = ListSkill.main.dragonGroundPicLv1;
+			break;
+		case LightningLevel.Level2:
+			giPic = ListSkill.main.dragonGroundPicLv2;
+			break;
+		case LightningLevel.Level3:
+			giPic = ListSkill.main.dragonGroundPicLv3;
+			break;
+		}
+	}
+	
+	internal override GameObject GetPicture () {
+		return giPic;
+	}
+	
+	internal static bool isInit = false;
+	
+	void OnTriggerEnter2D ( Collider2D col ) {
+		if ( col.tag == "Enemies" ) {
+			AIControl controlEnemy = col.GetComponent<AIControl>();
+			
+			float mangeRange = PlayerControl.main.Damge / 6;
+			float damge = Random.Range ( PlayerControl.main.Damge - mangeRange, PlayerControl.main.Damge + mangeRange );
+			float damgeIn = damge + LightningBolt.damge;
+			
+			controlEnemy.Health -= damgeIn;
+			
+			if ( controlEnemy.Health <= 0 ) {
+				TextList.InstanceCoin ( controlEnemy.coin, col.transform.position );
+				
+				Information.main.Coin += controlEnemy.coin;
+			}
+			
+			TextList.InstancePlayerDamage ( damgeIn, col.transform.position );
+		}
+	}
+}
