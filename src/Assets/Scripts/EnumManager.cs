@@ -6,3 +6,15 @@ public enum SkillType
 	GroundImpact,
 	DragonGround
 }
+
+public enum EquipmentType
+{
+	Hat,
+	Robe,
+	Bracelet,
+	Glove,
+	Pants,
+	Belt,
+	Shoes,
+	Weapon
+}

@@ -17,7 +17,7 @@ public class LightningBolt : Skill {
 	internal static GameObject giPic;
 	
 	internal LightningBolt (int lev) {
-		type = Skill.SkillType.DragonGround;
+		type = SkillType.DragonGround;
 		level = (LightningLevel) lev;
 		delayTime = 30;
 		

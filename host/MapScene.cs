@@ -1,0 +1,9 @@
+using UnityEngine;
+using static Host;
+
+public static partial class Scenes
+{
+    static void RegisterMap()
+    {
+    }
+}
