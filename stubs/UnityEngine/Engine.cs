@@ -19,6 +19,7 @@ namespace UnityEngine
         internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Component> awakeQueue = new List<Component>();
+        static readonly List<MonoBehaviour> startQueue = new List<MonoBehaviour>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         internal static readonly List<(Object obj, float time)> destroyQueue = new List<(Object, float)>();
         static bool loading;
@@ -45,6 +46,8 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToArray()) go.Kill();
             objects.Clear();
             destroyQueue.Clear();
+            startQueue.Clear();
+            nextScene = null;
             Physics2D.contacts.Clear();
             Time.timeScale = 1f;
             Scene = name;
@@ -65,6 +68,7 @@ namespace UnityEngine
         internal static void Added(Component c)
         {
             if (c.gameObject.isAsset) return;
+            if (c is MonoBehaviour) startQueue.Add((MonoBehaviour)c);
             if (loading) awakeQueue.Add(c); else Awake(c);
         }
 
@@ -78,13 +82,14 @@ namespace UnityEngine
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Input.NextFrame();
-            foreach (MonoBehaviour b in Behaviours())
+            // Start before the first Update, in the order the scripts were made
+            foreach (MonoBehaviour b in startQueue.ToArray())
             {
-                if (!b.started && b)
-                {
-                    b.started = true;
-                    Send(b, "Start");
-                }
+                if (b && !(b.enabled && b.gameObject.activeInHierarchy)) continue;
+                startQueue.Remove(b);
+                if (!b) continue;
+                b.started = true;
+                Send(b, "Start");
             }
             Physics2D.Step();
             foreach (MonoBehaviour b in Behaviours())
@@ -104,10 +109,8 @@ namespace UnityEngine
             }
             if (nextScene != null)
             {
-                string name = nextScene;
                 AsyncOperation op = nextOperation;
-                nextScene = null;
-                LoadScene(name);
+                LoadScene(nextScene);
                 if (op != null) op.isDone = true;
             }
         }

@@ -280,7 +280,9 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public bool enabled = true;
+        bool disabled;
+
+        public bool enabled { get { return !disabled; } set { disabled = !value; } }
     }
 
     public class YieldInstruction { }

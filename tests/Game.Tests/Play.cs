@@ -22,12 +22,32 @@ static class Play
         Engine.Out = output;
         Engine.Errors.Clear();
         Door.isOpen = true;
+        UnityEngine.Random.seed = 1;
         Host.Start(scene);
+    }
+
+    /// <summary>Loads stage n of Nidavellir on fresh saved data, with the given saved values.</summary>
+    public static void Stage(int n, params (string key, int value)[] saved)
+    {
+        PlayerPrefs.DeleteAll();
+        foreach (var s in saved) PlayerPrefs.SetInt(s.key, s.value);
+        MapInstance.worldIndex = 0;
+        MapInstance.stageIndex = n;
+        Load("map");
+        Run("wait 0.2");
     }
 
     public static void Run(params string[] commands)
     {
         foreach (string c in commands) Host.Run(c);
+        Assert.Empty(Engine.Errors);
+    }
+
+    /// <summary>Runs frames until the condition holds, for at most the seconds given.</summary>
+    public static void Until(System.Func<bool> condition, float seconds = 3)
+    {
+        for (float t = 0; t < seconds && !condition(); t += Engine.FrameTime) Engine.Frame();
+        Assert.True(condition());
         Assert.Empty(Engine.Errors);
     }
 

@@ -52,6 +52,7 @@ public class SkillManager : MonoBehaviour {
 		firstScale = shell[0].localScale;
 		foreach(Transform t in shell)
 		{
+			if(t)
 			t.localScale = new Vector3(firstScale.x , 0 , firstScale.z);
 		}
 
@@ -125,7 +126,12 @@ public class SkillManager : MonoBehaviour {
 		for (int i = 0; i < list.Count; i++)
 		{
 			if (ReferenceEquals(list[i].GetPicture(), null))
+			{
+				// keep shell and isStart by skill index
+				shell.Add(null);
+				isStart.Add(false);
 				continue;
+			}
 			GameObject pic = Instantiate(list[i].GetPicture(), guiSkill[i].Position, Quaternion.identity) as GameObject;
 			GUISkill.SetSize(pic , 1);
 			pic.transform.parent = skills;
