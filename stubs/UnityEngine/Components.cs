@@ -126,20 +126,19 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public sealed class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1f;
         Vector2 force;
 
         public void AddForce(Vector2 f) { force += f; }
 
         internal void Move()
         {
-            velocity += force / mass * 0.02f;
+            // a force acts for one physics step of 0.02 s on a mass of 1
+            velocity += force * 0.02f;
             force = Vector2.zero;
             transform.position += (Vector3)(velocity * Time.deltaTime);
         }
@@ -223,8 +222,6 @@ namespace UnityEngine
             names[hash] = name;
             return hash;
         }
-
-        public string State { get { return state; } }
 
         public void SetBool(int id, bool value) { bools[names[id]] = value; }
         public void Play(int id) { requested = names[id]; }
@@ -357,7 +354,6 @@ namespace UnityEngine
             File.WriteAllLines(path, lines);
         }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static int GetInt(string key, int defaultValue) { string v; return Values.TryGetValue(key, out v) ? int.Parse(v) : defaultValue; }
         public static float GetFloat(string key, float defaultValue) { string v; return Values.TryGetValue(key, out v) ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : defaultValue; }
         public static void SetInt(string key, int value) { Set(key, value.ToString()); }
@@ -370,13 +366,12 @@ namespace UnityEngine
         }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
     public enum KeyCode { None, Escape = 27 }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -395,7 +390,7 @@ namespace UnityEngine
 
         public static void SetTouch(Vector2 screenPosition, TouchPhase phase)
         {
-            next.Add(new Touch { fingerId = next.Count, position = screenPosition, phase = phase });
+            next.Add(new Touch { position = screenPosition, phase = phase });
         }
 
         public static void SetKeyUp(KeyCode key) { nextKeys.Add(key); }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: the frame loop, scenes, prefabs and messages that Unity runs,
 // with the few hooks the host needs (register scenes and prefabs, load a scene, run a frame, print).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -163,9 +162,7 @@ namespace UnityEngine
         {
             try
             {
-                object result = m.Invoke(target, args);
-                if (result is IEnumerator && m.Name == "Start") ((MonoBehaviour)target).StartCoroutine((IEnumerator)result);
-                return result;
+                return m.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
