@@ -148,32 +148,20 @@ namespace UnityEngine
     {
         internal static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
-        static List<Collider2D> Colliders()
-        {
-            List<Collider2D> list = new List<Collider2D>();
-            foreach (GameObject go in Engine.objects.ToArray())
-                if (go && go.activeInHierarchy)
-                    foreach (Collider2D c in go.GetComponents<Collider2D>())
-                        if (c.enabled) list.Add(c);
-            return list;
-        }
-
         /// <summary>The collider under the point with the lowest z.</summary>
         public static Collider2D OverlapPoint(Vector2 point)
         {
             Collider2D best = null;
-            foreach (Collider2D c in Colliders())
+            foreach (Collider2D c in Engine.Active<Collider2D>())
                 if (c.bounds.Contains(point) && (best == null || c.transform.position.z < best.transform.position.z)) best = c;
             return best;
         }
 
         internal static void Step()
         {
-            foreach (GameObject go in Engine.objects.ToArray())
-                if (go && go.activeInHierarchy)
-                    foreach (Rigidbody2D rb in go.GetComponents<Rigidbody2D>()) rb.Move();
+            foreach (Rigidbody2D rb in Engine.Active<Rigidbody2D>()) rb.Move();
 
-            List<Collider2D> all = Colliders();
+            List<Collider2D> all = Engine.Active<Collider2D>();
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < all.Count; i++)
             {

@@ -91,13 +91,11 @@ namespace UnityEngine
                 Send(b, "Start");
             }
             Physics2D.Step();
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>())
                 if (b.started && b) Send(b, "Update");
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>())
                 if (b) b.RunTimers();
-            foreach (GameObject go in objects.ToArray())
-                if (go && go.activeInHierarchy)
-                    foreach (Animator a in go.GetComponents<Animator>()) a.Evaluate();
+            foreach (Animator a in Active<Animator>()) a.Evaluate();
             foreach (var d in destroyQueue.ToArray())
             {
                 if (d.time <= Time.time)
@@ -114,18 +112,14 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> Behaviours()
+        /// <summary>The components of type T, enabled where they can be, on the live, active objects.</summary>
+        internal static List<T> Active<T>() where T : Component
         {
-            List<MonoBehaviour> list = new List<MonoBehaviour>();
+            List<T> list = new List<T>();
             foreach (GameObject go in objects.ToArray())
-            {
-                if (!go || !go.activeInHierarchy) continue;
-                foreach (Component c in go.components.ToArray())
-                {
-                    MonoBehaviour b = c as MonoBehaviour;
-                    if (b != null && b.enabled) list.Add(b);
-                }
-            }
+                if (go && go.activeInHierarchy)
+                    foreach (T c in go.GetComponents<T>())
+                        if (!(c is Behaviour) || (c as Behaviour).enabled) list.Add(c);
             return list;
         }
 
