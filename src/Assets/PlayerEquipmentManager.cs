@@ -31,7 +31,7 @@ public class PlayerEquipmentManager : MonoBehaviour {
 	
 	private void SetPos() {
 		float xpos;
-		float width = PlayerEquipment.size * (this.equipment.Length + this.offset) - this.offset;
+		float width = (PlayerEquipment.size + this.offset) * this.equipment.Length - this.offset;
 		for (int i = 0; i < this.equipment.Length; ++i) {
 			xpos = -width / 2 + PlayerEquipment.size / 2 + (PlayerEquipment.size + this.offset) * i;
 			this.equipment[i] = new PlayerEquipment(new Vector3(xpos, -Background.main.WorldScreenHeight / 2 + 0.8f, 0),

@@ -87,6 +87,35 @@ public class MapTests
     }
 
     [Fact]
+    public void AKillByFireBallsHittingTogetherPaysOnce()
+    {
+        Play.Stage(2, ("FireBallLevel", 3));
+        AIControl priest = Enemy(1, 0.5f, 0);
+        priest.Health = 1;
+        Play.Run("tap -4.7 -4.5");
+        Play.Until(() => !priest);
+        Play.Run("wait 0.5");
+        Assert.Equal(1000 + priest.coin, Information.main.Coin);
+    }
+
+    [Fact]
+    public void ASkillLevelBoughtAfterAStageCountsOnTheNext()
+    {
+        foreach (int level in new[] { 1, 2 })
+        {
+            Play.Stage(2, ("FireBallLevel", level), ("FireArcLevel", level), ("FlameLevel", level), ("GroundImpactLevel", level), ("DragonLevel", level));
+            Assert.Equal(10f * level, FireBall.manaSpend);
+            Assert.Equal(15f * level, FireArc.manaSpend);
+            Assert.Equal(10f * level, FireArc.damge);
+            Assert.Equal(20f * level, Flame.manaSpend);
+            Assert.Equal(30f * level, GroundImpact.manaSpend);
+            Assert.Equal(20f * level, GroundImpact.damge);
+            Assert.Equal(50f * level, LightningBolt.manaSpend);
+            Assert.Equal(10f * level * level, LightningBolt.damge);
+        }
+    }
+
+    [Fact]
     public void AFireBallSendsOneMorePerLevelAboveOne()
     {
         Play.Stage(2, ("FireBallLevel", 3));
@@ -132,6 +161,24 @@ public class MapTests
         Assert.False(jar);
         Assert.True(Player.Health > 30 || Player.Mana > 30);
         Assert.Contains("sound jar", Play.Output);
+    }
+
+    [Fact]
+    public void AStageWithFewerEnemiesThanKindsStillSpawnsThem()
+    {
+        Play.Stage(2);
+        List<GameObject> kinds = EnemyInstance.main.enemies;
+        GameObject go = new GameObject("FewEnemies");
+        EnemyInstance few = go.AddComponent<EnemyInstance>();
+        few.enemies = kinds;
+        few.numberOfEnemies = 1;
+        few.numberOfLimitPerTime = 1;
+        few.StartInstancce = true;
+        GameObject spawn = new GameObject("Spawn");
+        spawn.transform.parent = go.transform;
+        int cats = Count("Cat");
+        Play.Run("wait 0.2");
+        Assert.Equal(cats + 1, Count("Cat"));
     }
 
     [Fact]

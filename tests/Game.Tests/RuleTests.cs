@@ -42,6 +42,12 @@ public class RuleTests
         foreach (Tile tile in probe.Tiles)
             Assert.False(tile.HasItem && path.Contains(tile.Position));
         Assert.Contains(path, p => p.y > MapManager.main.MapTile[6, 8].Position.y - 0.1f || p.y < MapManager.main.MapTile[6, 16].Position.y + 0.1f);
+
+        // walled in, there is no way, and the search ends
+        var walledIn = System.Threading.Tasks.Task.Run(() => probe.Plan(tiles =>
+            tiles[7, 14].HasItem = tiles[9, 14].HasItem = tiles[8, 13].HasItem = tiles[8, 15].HasItem = true));
+        Assert.True(walledIn.Wait(5000));
+        Assert.Empty(walledIn.Result);
     }
 
     [Fact]

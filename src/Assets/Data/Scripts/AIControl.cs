@@ -253,6 +253,9 @@ public class AIControl : MonoBehaviour {
 						bestTile = temp;
 					}
 				}
+				if (bestTile.IsParent) {	// no tile left to try: the destination can't be reached
+					return;
+				}
 				bestTile.IsParent = true;
 				tile = bestTile;
 			}
@@ -344,6 +347,9 @@ public class AIControl : MonoBehaviour {
 						bestTile = temp;
 					}
 				}
+				if (bestTile.IsParent) {	// no tile left to try: the destination can't be reached
+					return;
+				}
 				bestTile.IsParent = true;
 				tile = bestTile;
 			}
@@ -402,9 +408,10 @@ public class AIControl : MonoBehaviour {
 
 	private IEnumerator Burning(float damagePerSec) {
 		for (int i = 0; i < 5; i++) {
+			bool alive = health > 0;
 			health -= damagePerSec;
 			TextList.InstancePlayerDamage (damagePerSec, tf.position);
-			if (health <= 0) {
+			if (alive && health <= 0) {
 				TextList.InstanceCoin (coin, tf.position);
 				Information.main.Coin += coin;
 			}

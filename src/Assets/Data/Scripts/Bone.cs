@@ -20,7 +20,7 @@ public class Bone : EnemySkill {
 		if (angle >= 360) {
 			angle = 0;
 		}
-		angle += Time.time;
+		angle += Time.deltaTime;
 		tf.Rotate(new Vector3(0, 0, 1), angle);
 	}
 }

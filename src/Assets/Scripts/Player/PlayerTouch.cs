@@ -79,6 +79,10 @@ public class TouchHandle : MonoBehaviour {
 		evtTouchMap += touchMap;
 	}
 	
+	public void RemoveTouchEvent ( del_no_param_no_return touchMap ) {
+		evtTouchMap -= touchMap;
+	}
+	
 	void Update () {
 		if ( Input.GetKeyUp ( KeyCode.Escape ) ) {
 			UIManager.ShowQuitTable ();

@@ -32,6 +32,11 @@ public class TouchStage : MonoBehaviour {
 		continueEvt += cont;
 	}
 	
+	internal void RemoveEvent ( Touch_Stage_Del cont, Touch_Stage_Del back ) {
+		continueEvt -= cont;
+		backEvt -= back;
+	}
+	
 	void Update () {
 		if (Input.touchCount > 0 && Input.touchCount <= 2) {
 			touches = Input.touches;

@@ -4,8 +4,8 @@ public class FireArc : Skill {
 	public float speed;
 
 	internal static FireArcLevel level;
-	internal static float manaSpend = 15f;
-	internal static float damge = 10f;
+	internal static float manaSpend;
+	internal static float damge;
 
 	internal enum FireArcLevel {
 		Level1 = 1,
@@ -15,19 +15,14 @@ public class FireArc : Skill {
 	}
 
 	internal static GameObject faPic;
-	internal static bool isInit = false;
 
 	internal FireArc (int lev) {
 		type = SkillType.FireArc;
 		level = (FireArcLevel) lev;
 		delayTime = 3;
 
-		if ( !isInit ) {
-			manaSpend *= lev;
-			damge *= lev;
-
-			isInit = true;
-		}
+		manaSpend = 15f * lev;
+		damge = 10f * lev;
 	}
 
 	void Start () {

@@ -4,7 +4,7 @@ public class FireBall : Skill {
 	public float speed;
 
 	internal static FireBallLevel level;
-	internal static float manaSpend = 10f;
+	internal static float manaSpend;
 	internal static float damge = 5f;
 
 	internal enum FireBallLevel {
@@ -15,7 +15,6 @@ public class FireBall : Skill {
 	}
 
 	internal static GameObject fbPic;
-	internal static bool isInit = false;
 
 	// the fireball the player casts sends out one more per level above 1
 	internal bool IsParent;
@@ -26,11 +25,7 @@ public class FireBall : Skill {
 		level = (FireBallLevel) lev;
 		delayTime = 1;
 
-		if ( !isInit ) {
-			manaSpend *= lev;
-
-			isInit = true;
-		}
+		manaSpend = 10f * lev;
 	}
 
 	void Start () {

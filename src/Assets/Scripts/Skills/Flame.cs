@@ -3,7 +3,7 @@ using UnityEngine;
 /// burns the enemies standing in it: its prefab is tagged "Burn", which AIControl looks for
 public class Flame : Skill {
 	internal static FlameLevel level;
-	internal static float manaSpend = 20f;
+	internal static float manaSpend;
 
 	internal enum FlameLevel {
 		Level1 = 1,
@@ -12,18 +12,13 @@ public class Flame : Skill {
 	}
 
 	internal static GameObject flPic;
-	internal static bool isInit = false;
 
 	internal Flame (int lev) {
 		type = SkillType.Flame;
 		level = (FlameLevel) lev;
 		delayTime = 5;
 
-		if ( !isInit ) {
-			manaSpend *= lev;
-
-			isInit = true;
-		}
+		manaSpend = 20f * lev;
 	}
 
 	void Start () {

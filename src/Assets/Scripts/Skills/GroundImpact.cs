@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class GroundImpact : Skill {
 	internal static GroundImpactLevel level;
-	internal static float manaSpend = 30f;
-	internal static float damge = 20f;
+	internal static float manaSpend;
+	internal static float damge;
 
 	internal enum GroundImpactLevel {
 		Level1 = 1,
@@ -12,19 +12,14 @@ public class GroundImpact : Skill {
 	}
 
 	internal static GameObject giPic;
-	internal static bool isInit = false;
 
 	internal GroundImpact (int lev) {
 		type = SkillType.GroundImpact;
 		level = (GroundImpactLevel) lev;
 		delayTime = 8;
 
-		if ( !isInit ) {
-			manaSpend *= lev;
-			damge *= lev;
-
-			isInit = true;
-		}
+		manaSpend = 30f * lev;
+		damge = 20f * lev;
 	}
 
 	void Start () {

@@ -42,9 +42,10 @@ public abstract class Skill : MonoBehaviour, ISkill {
 		float damge = Random.Range ( PlayerControl.main.Damge - mangeRange, PlayerControl.main.Damge + mangeRange );
 		float damgeIn = damge + skillDamge;
 		
+		bool alive = controlEnemy.Health > 0;
 		controlEnemy.Health -= damgeIn;
 		
-		if ( controlEnemy.Health <= 0 ) {
+		if ( alive && controlEnemy.Health <= 0 ) {
 			TextList.InstanceCoin ( controlEnemy.coin, col.transform.position );
 			
 			Information.main.Coin += controlEnemy.coin;

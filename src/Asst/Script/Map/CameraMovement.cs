@@ -18,7 +18,7 @@ public class CameraMovement : MonoBehaviour {
 	void Update () 
     {
         x = Mathf.Clamp(playerTransform.position.x , (-MapManager.main.TileSize * 20 / 2 + boundX/2) * 1.03f, (MapManager.main.TileSize * 20 / 2 - boundX /2) * 1.03f);
-        y = Mathf.Clamp(playerTransform.position.y , (-MapManager.main.TileSize * 20 / 2 + boundY/2)* 1.03f, MapManager.main.TileSize * 20 / 2 - boundY/2);
+        y = Mathf.Clamp(playerTransform.position.y , (-MapManager.main.TileSize * 20 / 2 + boundY/2)* 1.03f, (MapManager.main.TileSize * 20 / 2 - boundY/2) * 1.03f);
         
         tf.position = new Vector3(x, y, tf.position.z);
 	}

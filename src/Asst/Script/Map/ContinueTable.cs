@@ -43,6 +43,7 @@ public class ContinueTable : MonoBehaviour {
 		{
 			Time.timeScale = 1;
 			UIManager.main.QuitTable = null;
+			TouchStage.main.RemoveEvent(Continue, Back);
 			Destroy(gameObject);
 		}
 	}

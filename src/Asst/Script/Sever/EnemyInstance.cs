@@ -54,7 +54,7 @@ public class EnemyInstance : MonoBehaviour {
 
 		enemiesSpawned = 0;
 		enemiesDestroyed = 0;
-		numberOfEnemiesPerStage = numberOfEnemies / enemies.Count;
+		numberOfEnemiesPerStage = Mathf.Max(1, numberOfEnemies / enemies.Count);
 		if (type == InstanceType.Boss && startInstance)
 			InvokeRepeating("InstanceBoss", 0, 1);
 		else

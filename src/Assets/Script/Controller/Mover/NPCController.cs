@@ -40,6 +40,7 @@ public class NPCController : AIControl {
         else {
             if (endStage) { 
                 Destroy(playerTransform.gameObject);
+                TouchHandle.instance.RemoveTouchEvent(TouchMap);
                 Destroy(gameObject); 
             }
             anim.Play("stayDown");

@@ -107,9 +107,10 @@ public class Dragon : MonoBehaviour {
 			float damge = Random.Range ( PlayerControl.main.Damge/2 - mangeRange, PlayerControl.main.Damge/2 + mangeRange );
 			float damgeIn = damge + LightningBolt.damge;
 			
+			bool alive = controlEnemy.Health > 0;
 			controlEnemy.Health -= damgeIn;
 			
-			if ( controlEnemy.Health <= 0 ) {
+			if ( alive && controlEnemy.Health <= 0 ) {
 				TextList.InstanceCoin ( controlEnemy.coin, col.transform.position );
 				
 				Information.main.Coin += controlEnemy.coin;

@@ -5,8 +5,8 @@ public class LightningBolt : Skill {
 	public GameObject dragonGround;
 	
 	internal static LightningLevel level;
-	internal static float manaSpend = 50f;
-	internal static float damge = 10f;
+	internal static float manaSpend;
+	internal static float damge;
 	
 	internal enum LightningLevel {
 		Level1 = 1,
@@ -20,13 +20,8 @@ public class LightningBolt : Skill {
 		type = SkillType.DragonGround;
 		level = (LightningLevel) lev;
 		delayTime = 30;
-		
-		if ( !isInit ) {
-			manaSpend *= (int) lev;
-			damge *= (int) lev * (int) lev;
-			
-			isInit = true;
-		}
+		manaSpend = 50f * lev;
+		damge = 10f * lev * lev;
 	}
 	
 	void Start () {
@@ -68,8 +63,6 @@ public class LightningBolt : Skill {
 		return giPic;
 	}
 	
-	internal static bool isInit = false;
-	
 	void OnTriggerEnter2D ( Collider2D col ) {
 		if ( col.tag == "Enemies" ) {
 			AIControl controlEnemy = col.GetComponent<AIControl>();
@@ -78,9 +71,10 @@ public class LightningBolt : Skill {
 			float damge = Random.Range ( PlayerControl.main.Damge - mangeRange, PlayerControl.main.Damge + mangeRange );
 			float damgeIn = damge + LightningBolt.damge;
 			
+			bool alive = controlEnemy.Health > 0;
 			controlEnemy.Health -= damgeIn;
 			
-			if ( controlEnemy.Health <= 0 ) {
+			if ( alive && controlEnemy.Health <= 0 ) {
 				TextList.InstanceCoin ( controlEnemy.coin, col.transform.position );
 				
 				Information.main.Coin += controlEnemy.coin;
