@@ -132,14 +132,14 @@ public class Item : Equipment {
       //fireball
     case 3:
       if(Information.main.FireBallLevel < 4) {
-        GameObject newIcon = icon;
-        GameObject newText = text;
-        GameObject newTextCost = textCost;
-        GameObject newBorder = border;
+        GameObject oldIcon = icon;
+        GameObject oldText = text;
+        GameObject oldTextCost = textCost;
+        GameObject oldBorder = border;
         if(Information.main.FireBallLevel < 3) {
           Information.main.FireBallLevel ++;
-          icon = Instantiate(EquipmentList.main.fireBall[Information.main.FireBallLevel-1], newIcon.transform.position, Quaternion.identity) as GameObject; 
-          text = Instantiate(EquipmentList.main.fireBallText[Information.main.FireBallLevel-1], newText.transform.position, Quaternion.identity) as GameObject;
+          icon = Instantiate(EquipmentList.main.fireBall[Information.main.FireBallLevel-1], oldIcon.transform.position, Quaternion.identity) as GameObject; 
+          text = Instantiate(EquipmentList.main.fireBallText[Information.main.FireBallLevel-1], oldText.transform.position, Quaternion.identity) as GameObject;
           SetIconSize();
           SetTextSize();
           SetEquipmentCost();
@@ -151,25 +151,25 @@ public class Item : Equipment {
           textCost = null;
           border = null;
 
-          Destroy(newBorder);
-          Destroy(newTextCost);
+          Destroy(oldBorder);
+          Destroy(oldTextCost);
         }
-          Destroy(newIcon);
-          Destroy(newText);     
+          Destroy(oldIcon);
+          Destroy(oldText);     
           Information.main.RefreshFireBallLevel();
       }     
       break;
       //firearc
     case 4:
       if(Information.main.FireArcLevel < 4) {
-        GameObject newIcon = icon;
-        GameObject newText = text;
-        GameObject newTextCost = textCost;
-        GameObject newBorder = border;
+        GameObject oldIcon = icon;
+        GameObject oldText = text;
+        GameObject oldTextCost = textCost;
+        GameObject oldBorder = border;
         if(Information.main.FireArcLevel < 3) {
           Information.main.FireArcLevel ++;
-          icon = Instantiate(EquipmentList.main.fireArc[Information.main.FireArcLevel], newIcon.transform.position, Quaternion.identity) as GameObject;
-          text = Instantiate(EquipmentList.main.fireArcText[Information.main.FireArcLevel], newText.transform.position, Quaternion.identity ) as GameObject;
+          icon = Instantiate(EquipmentList.main.fireArc[Information.main.FireArcLevel], oldIcon.transform.position, Quaternion.identity) as GameObject;
+          text = Instantiate(EquipmentList.main.fireArcText[Information.main.FireArcLevel], oldText.transform.position, Quaternion.identity ) as GameObject;
           SetIconSize();
           SetTextSize();
           SetEquipmentCost();
@@ -181,25 +181,25 @@ public class Item : Equipment {
           textCost = null;
           border = null;
 
-          Destroy(newBorder);
-          Destroy(newTextCost);         
+          Destroy(oldBorder);
+          Destroy(oldTextCost);         
         }
-          Destroy(newIcon);
-          Destroy(newText);       
+          Destroy(oldIcon);
+          Destroy(oldText);       
           Information.main.RefreshFireArcLevel();
       }     
       break;
       //flame
     case 5:
       if(Information.main.FlameLevel < 3) {
-        GameObject newIcon = icon;
-        GameObject newText = text;
-        GameObject newTextCost = textCost;
-        GameObject newBorder = border;
+        GameObject oldIcon = icon;
+        GameObject oldText = text;
+        GameObject oldTextCost = textCost;
+        GameObject oldBorder = border;
         if(Information.main.FlameLevel < 2) {
           Information.main.FlameLevel ++;
-          icon = Instantiate(EquipmentList.main.flame[Information.main.FlameLevel], newIcon.transform.position, Quaternion.identity) as GameObject;
-          text = Instantiate(EquipmentList.main.flameText[Information.main.FlameLevel], newText.transform.position, Quaternion.identity ) as GameObject;
+          icon = Instantiate(EquipmentList.main.flame[Information.main.FlameLevel], oldIcon.transform.position, Quaternion.identity) as GameObject;
+          text = Instantiate(EquipmentList.main.flameText[Information.main.FlameLevel], oldText.transform.position, Quaternion.identity ) as GameObject;
           SetIconSize();
           SetTextSize();
           SetEquipmentCost();
@@ -212,25 +212,25 @@ public class Item : Equipment {
           border = null;
 
           
-          Destroy(newBorder);
-          Destroy(newTextCost);
+          Destroy(oldBorder);
+          Destroy(oldTextCost);
         }
-          Destroy(newIcon);
-          Destroy(newText);
+          Destroy(oldIcon);
+          Destroy(oldText);
           Information.main.RefreshFlameLevel();
       }     
       break;
       //groundimpact
     case 6:
       if(Information.main.GroundImpactLevel < 3) {
-        GameObject newIcon = icon;
-        GameObject newText = text;
-        GameObject newTextCost = textCost;
-        GameObject newBorder = border;
+        GameObject oldIcon = icon;
+        GameObject oldText = text;
+        GameObject oldTextCost = textCost;
+        GameObject oldBorder = border;
         if(Information.main.GroundImpactLevel < 2) {
           Information.main.GroundImpactLevel ++;
-          icon = Instantiate(EquipmentList.main.groundImpact[Information.main.GroundImpactLevel], newIcon.transform.position, Quaternion.identity) as GameObject;
-          text = Instantiate(EquipmentList.main.groundImpactText[Information.main.GroundImpactLevel], newText.transform.position, Quaternion.identity ) as GameObject;
+          icon = Instantiate(EquipmentList.main.groundImpact[Information.main.GroundImpactLevel], oldIcon.transform.position, Quaternion.identity) as GameObject;
+          text = Instantiate(EquipmentList.main.groundImpactText[Information.main.GroundImpactLevel], oldText.transform.position, Quaternion.identity ) as GameObject;
           SetIconSize();
           SetTextSize();
           SetEquipmentCost();
@@ -243,25 +243,25 @@ public class Item : Equipment {
           border = null;
 
           
-          Destroy(newBorder);
-          Destroy(newTextCost);
+          Destroy(oldBorder);
+          Destroy(oldTextCost);
         }
-          Destroy(newIcon);
-          Destroy(newText);         
+          Destroy(oldIcon);
+          Destroy(oldText);         
           Information.main.RefreshGroundImpactLevel();
       }      
       break;
       //dragon
     case 7:
       if(Information.main.DragonLevel < 3) {
-        GameObject newIcon = icon;
-        GameObject newText = text;
-        GameObject newTextCost = textCost;
-        GameObject newBorder = border;
+        GameObject oldIcon = icon;
+        GameObject oldText = text;
+        GameObject oldTextCost = textCost;
+        GameObject oldBorder = border;
         if(Information.main.DragonLevel < 2) {
           Information.main.DragonLevel ++;
-          icon = Instantiate(EquipmentList.main.dragon[Information.main.DragonLevel], newIcon.transform.position, Quaternion.identity) as GameObject;
-          text = Instantiate(EquipmentList.main.dragonText[Information.main.DragonLevel], newText.transform.position, Quaternion.identity ) as GameObject;
+          icon = Instantiate(EquipmentList.main.dragon[Information.main.DragonLevel], oldIcon.transform.position, Quaternion.identity) as GameObject;
+          text = Instantiate(EquipmentList.main.dragonText[Information.main.DragonLevel], oldText.transform.position, Quaternion.identity ) as GameObject;
           SetIconSize();
           SetTextSize();
           SetEquipmentCost();
@@ -274,11 +274,11 @@ public class Item : Equipment {
           border = null;
 
           
-          Destroy(newBorder);
-          Destroy(newTextCost);
+          Destroy(oldBorder);
+          Destroy(oldTextCost);
         }
-          Destroy(newIcon);
-          Destroy(newText);      
+          Destroy(oldIcon);
+          Destroy(oldText);      
           Information.main.RefreshDragonLevel();
       }      
       break;

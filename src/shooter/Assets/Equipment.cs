@@ -145,8 +145,8 @@ public abstract class Equipment : MonoBehaviour
             return;
         Renderer rend = textCost.GetComponent<Renderer>();
         float size = rend.bounds.size.y;
-        float iconSize = text.transform.localScale.y * text.GetComponent<SpriteRenderer>().bounds.size.y;
-        textCost.transform.localScale = new Vector3(size/iconSize, size/iconSize, 1);
+        float textHeight = text.transform.localScale.y * text.GetComponent<SpriteRenderer>().bounds.size.y;
+        textCost.transform.localScale = new Vector3(size/textHeight, size/textHeight, 1);
         textCost.transform.parent = Scroll.main.ScrollTransform;
     }
 

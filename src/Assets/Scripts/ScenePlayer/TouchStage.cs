@@ -10,7 +10,7 @@ public class TouchStage : MonoBehaviour {
 	Touch[] touches;
 	Collider2D col;
 	Vector2 ref_v2;
-	Vector2 ref_v3;
+	Vector3 ref_v3;
 	
 	Camera cam;
 	
@@ -41,7 +41,7 @@ public class TouchStage : MonoBehaviour {
 		if (Input.touchCount > 0 && Input.touchCount <= 2) {
 			touches = Input.touches;
 			for (int i = 0; i < touches.Length; ++i) {
-				ref_v3 = (Vector2) cam.ScreenToWorldPoint( touches[i].position );
+				ref_v3 = cam.ScreenToWorldPoint( touches[i].position );
 				ref_v2.x = ref_v3.x;
 				ref_v2.y = ref_v3.y;
 			

@@ -38,8 +38,8 @@ public abstract class Skill : MonoBehaviour, ISkill {
 	protected void HitEnemy ( Collider2D col, float skillDamge ) {
 		AIControl controlEnemy = col.GetComponent<AIControl>();
 		
-		float mangeRange = PlayerControl.main.Damge / 6;
-		float damge = Random.Range ( PlayerControl.main.Damge - mangeRange, PlayerControl.main.Damge + mangeRange );
+		float damgeRange = PlayerControl.main.Damge / 6;
+		float damge = Random.Range ( PlayerControl.main.Damge - damgeRange, PlayerControl.main.Damge + damgeRange );
 		float damgeIn = damge + skillDamge;
 		
 		bool alive = controlEnemy.Health > 0;

@@ -103,8 +103,8 @@ public class Dragon : MonoBehaviour {
 		if ( col.tag == "Enemies" ) {
 			AIControl controlEnemy = col.GetComponent<AIControl>();
 			
-			float mangeRange = PlayerControl.main.Damge / 4;
-			float damge = Random.Range ( PlayerControl.main.Damge/2 - mangeRange, PlayerControl.main.Damge/2 + mangeRange );
+			float damgeRange = PlayerControl.main.Damge / 4;
+			float damge = Random.Range ( PlayerControl.main.Damge/2 - damgeRange, PlayerControl.main.Damge/2 + damgeRange );
 			float damgeIn = damge + LightningBolt.damge;
 			
 			bool alive = controlEnemy.Health > 0;

@@ -50,14 +50,14 @@ public class DragonManager : MonoBehaviour {
 	}
 	
 	void InstanceStraightDragon () {
-		int dragon = numberOfDragons - 1; /// number of dragons besides the circle one
-		if ( dragon < 1 ) {
+		int straightDragons = numberOfDragons - 1; /// number of dragons besides the circle one
+		if ( straightDragons < 1 ) {
 			return;
 		}
 		
-		int eachAngle = 360 / dragon;
+		int eachAngle = 360 / straightDragons;
 		
-		for ( int i = 0; i < dragon; ++i ) {
+		for ( int i = 0; i < straightDragons; ++i ) {
 			GameObject dirObj = Instantiate ( straightDirection, tf.position, straightDirection.transform.rotation) as GameObject;
 			dirObj.GetComponent <Direction> ().Direct = Quaternion.AngleAxis ( eachAngle * i, Vector3.forward ) * new Vector3 (0, 1, 0);
 			

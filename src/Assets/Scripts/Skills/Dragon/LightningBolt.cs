@@ -14,7 +14,7 @@ public class LightningBolt : Skill {
 		Level3
 	}
 	
-	internal static GameObject giPic;
+	internal static GameObject lbPic;
 	
 	internal LightningBolt (int lev) {
 		type = SkillType.DragonGround;
@@ -48,27 +48,27 @@ public class LightningBolt : Skill {
 	internal override void SetLevelPic () {
 		switch (level) {
 		case LightningLevel.Level1:
-			giPic = ListSkill.main.dragonGroundPicLv1;
+			lbPic = ListSkill.main.dragonGroundPicLv1;
 			break;
 		case LightningLevel.Level2:
-			giPic = ListSkill.main.dragonGroundPicLv2;
+			lbPic = ListSkill.main.dragonGroundPicLv2;
 			break;
 		case LightningLevel.Level3:
-			giPic = ListSkill.main.dragonGroundPicLv3;
+			lbPic = ListSkill.main.dragonGroundPicLv3;
 			break;
 		}
 	}
 	
 	internal override GameObject GetPicture () {
-		return giPic;
+		return lbPic;
 	}
 	
 	void OnTriggerEnter2D ( Collider2D col ) {
 		if ( col.tag == "Enemies" ) {
 			AIControl controlEnemy = col.GetComponent<AIControl>();
 			
-			float mangeRange = PlayerControl.main.Damge / 6;
-			float damge = Random.Range ( PlayerControl.main.Damge - mangeRange, PlayerControl.main.Damge + mangeRange );
+			float damgeRange = PlayerControl.main.Damge / 6;
+			float damge = Random.Range ( PlayerControl.main.Damge - damgeRange, PlayerControl.main.Damge + damgeRange );
 			float damgeIn = damge + LightningBolt.damge;
 			
 			bool alive = controlEnemy.Health > 0;
