@@ -37,13 +37,12 @@ public class CoinFrame : Frame {
     Vector3 textPos = new Vector3(frame.transform.position.x, frame.transform.position.y, -1.0f);
     coinText = (Instantiate(EquipmentList.main.textMesh, textPos, Quaternion.identity) as GameObject).GetComponent<TextMesh>();
     RefeshCoin();
-    coinText.GetComponent<TextMesh>().color = Color.yellow;
+    coinText.color = Color.yellow;
   }
 
   private static string ConvertCoin(int coin) {
     string convert = coin.ToString();
-    char[] convertChar = convert.ToCharArray();
-    for(int i=convertChar.Length-3; i>0; i-=3) {
+    for(int i=convert.Length-3; i>0; i-=3) {
       convert = convert.Insert(i, ",");
     }
     return convert;

@@ -97,7 +97,6 @@ public class FrameManager : MonoBehaviour {
   private void SetArrowSize(GameObject arrow) {
     SpriteRenderer rend = arrow.GetComponent<SpriteRenderer>();
     float boundX = rend.bounds.size.x;
-    float boundY = rend.bounds.size.y;
     float scale = Background.main.WorldScreenWidth / (boundX*20f);
     arrow.transform.localScale = new Vector3(scale, scale, 1);
   }

@@ -111,7 +111,6 @@ public class MapManager : MonoBehaviour {
     }
     //依照文本檔的數字，放置各物件
     private void SetItemMap() {
-        float orthographicSize = Camera.main.orthographicSize * 2;
         int indexItemlist = 0;
         
         for (int i = 0; i < 20; i++) {

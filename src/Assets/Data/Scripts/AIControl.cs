@@ -177,7 +177,7 @@ public class AIControl : MonoBehaviour {
 		playerTile = OnTile (playerTransform.position);
 		destination = playerTile.Position;
 		Tile current = OnTile (tf.position);
-		if (playerTile.HasItem || playerTile == current || playerTile.HasItem) {	// Nếu nhân vật đang đứng trên item hay mục tiêu của quái hay kẻ thù đang đứng ở trên item thì dừng lại
+		if (playerTile.HasItem || playerTile == current) {	// Nếu nhân vật đang đứng trên item hay mục tiêu của quái hay kẻ thù đang đứng ở trên item thì dừng lại
 			// Nếu mục tiêu trùng với toạ độ của chính nó thì dừng lại
 			return;
 		}
@@ -271,7 +271,7 @@ public class AIControl : MonoBehaviour {
 		destination = position;
 		playerTile = OnTile (destination);
 		Tile current = OnTile (tf.position);
-		if (playerTile.HasItem || playerTile == current || playerTile.HasItem) {	// Nếu nhân vật đang đứng trên item hay mục tiêu của quái hay kẻ thù đang đứng ở trên item thì dừng lại
+		if (playerTile.HasItem || playerTile == current) {	// Nếu nhân vật đang đứng trên item hay mục tiêu của quái hay kẻ thù đang đứng ở trên item thì dừng lại
 			// Nếu mục tiêu trùng với toạ độ của chính nó thì dừng lại
 			return;
 		}
@@ -395,7 +395,7 @@ public class AIControl : MonoBehaviour {
 	}
 
 	protected void RefreshHealthBar() {
-		barSr.material.color = Color.Lerp (Color.green, Color.red, 1 - (float)health / (float)maxHealth );
+		barSr.material.color = Color.Lerp (Color.green, Color.red, 1 - health / maxHealth );
 		barTf.localScale = new Vector3 (barWidth * health / maxHealth, barTf.localScale.y, barTf.localScale.z);
 	}
 

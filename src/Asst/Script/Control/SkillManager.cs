@@ -31,9 +31,6 @@ public class SkillManager : MonoBehaviour {
 		get { return list; }
 	}
 
-	private float size;
-	private float pos;
-	
 	private float delta;
 	private Vector3 firstScale;
 	void Awake()

@@ -16,21 +16,21 @@ public class TextList : MonoBehaviour {
 	internal static void InstancePlayerDamage(float damage , Vector2 position)
 	{
 		int dam = (int)damage;
-		GameObject damgeText = Instantiate(main.playerText, (Vector3)position, Quaternion.identity) as GameObject ;
+		GameObject damgeText = Instantiate(main.playerText, position, Quaternion.identity) as GameObject ;
 		damgeText.GetComponent<TextMesh>().text = dam.ToString();
 		damgeText.GetComponent<TextMesh>().renderer.sortingLayerName = "Bar";
 	}
 	internal static void InstanceEnemyDamage(float damage, Vector2 position)
 	{
 		int dam = (int)damage;
-		GameObject damgeText = Instantiate(main.enemyText, (Vector3)position, Quaternion.identity) as GameObject;
+		GameObject damgeText = Instantiate(main.enemyText, position, Quaternion.identity) as GameObject;
 		damgeText.GetComponent<TextMesh>().text = dam.ToString();
 		damgeText.GetComponent<TextMesh>().renderer.sortingLayerName = "Bar";
 	}
 
 	internal static void InstanceCoin(int coin , Vector2 position)
 	{
-		GameObject coinText = Instantiate(main.coinText , (Vector3)position , Quaternion.identity) as GameObject;
+		GameObject coinText = Instantiate(main.coinText , position , Quaternion.identity) as GameObject;
 		coinText.GetComponent<TextMesh>().renderer.sortingLayerName = "Bar";
 		coinText.GetComponent<TextMesh>().text = "$" + coin.ToString();
 

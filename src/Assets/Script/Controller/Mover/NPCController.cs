@@ -100,7 +100,7 @@ public class NPCController : AIControl {
         currentTime += Time.deltaTime;
         if (currentTime > 4) {
             currentTime = 0.0f;
-            if ((int)stageToChange < 5) {
+            if (stageToChange < NPCStage.Done) {
                 RefreshConver((int)stageToChange);
             }
             stage = stageToChange;

@@ -27,10 +27,10 @@ public class Dragon : MonoBehaviour {
 		
 		InvokeRepeating ( "MoveTrail", 0, 0.1f );
 		
-		head.gameObject.GetComponent<ParticleSystem>().renderer.sortingOrder = 1000;
+		headParticle.renderer.sortingOrder = 1000;
 		
 		if ( type == DragonType.Straight ) {
-			head.gameObject.GetComponent<ParticleSystem>().startSize = 0.8f;
+			headParticle.startSize = 0.8f;
 			
 			Invoke ( "DestroyStraight", 1f );
 		}

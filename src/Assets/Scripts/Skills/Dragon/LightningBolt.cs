@@ -39,7 +39,7 @@ public class LightningBolt : Skill {
 		Instantiate ( dragonGround, transform.position, dragonGround.transform.rotation );
 	}
 	
-	public override System.Collections.IEnumerator DestroySkill()
+	public override IEnumerator DestroySkill()
 	{
 		yield return new WaitForSeconds (timeToDestroy);
 		Destroy (gameObject);
